@@ -8,16 +8,14 @@ using Microsoft.JSInterop;
 namespace BlazorTuckBoxGen.Pages
 {
     /// <summary>
-    /// The "?p=" routes accept the same sizes when they arrive behind a query prefix; the bare
-    /// route keeps the field defaults.
+    /// The host page (wwwroot/index.html) turns a "?p=" query into the path before the app
+    /// starts, so /?p=/W/H/D opens through the same routes; the bare route keeps the field
+    /// defaults.
     /// </summary>
     [Route("/")]
     [Route("/{Width:decimal}/{Height:decimal}/{Depth:decimal}")]
     [Route("/{Width:decimal}/{Height:decimal}/{Depth:decimal}/{Margin:decimal}")]
     [Route("/{Width:decimal}/{Height:decimal}/{Depth:decimal}/{Margin:decimal}/{Token:decimal}")]
-    [Route("/?p=/{Width:decimal}/{Height:decimal}/{Depth:decimal}")]
-    [Route("/?p=/{Width:decimal}/{Height:decimal}/{Depth:decimal}/{Margin:decimal}")]
-    [Route("/?p=/{Width:decimal}/{Height:decimal}/{Depth:decimal}/{Margin:decimal}/{Token:decimal}")]
     public class Index : ComponentBase
     {
         /// <summary>
@@ -155,9 +153,9 @@ namespace BlazorTuckBoxGen.Pages
 
         private void ParamChanged()
         {
-            // Interpolates the decimals with the current culture, so the address can get a comma
-            // separator where the inputs use InvariantCulture; the order
-            // Width/Height/Depth/Margin/Token matches the longest route template.
+            // Interpolates the decimals with the current culture, which InvariantGlobalization in
+            // the project file keeps invariant, so the address always has a "." separator; the
+            // order Width/Height/Depth/Margin/Token matches the longest route template.
             var url = $"{NavigationManager.BaseUri}{Width}/{Height}/{Depth}/{Margin}/{Token}";
             // Not awaited: the setter returns before the script runs, and a script failure is not
             // observed here.
