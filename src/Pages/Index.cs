@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using BlazorTuckBoxGen.Shared;
 using Microsoft.AspNetCore.Components;
@@ -153,10 +154,10 @@ namespace BlazorTuckBoxGen.Pages
 
         private void ParamChanged()
         {
-            // Interpolates the decimals with the current culture, which InvariantGlobalization in
-            // the project file keeps invariant, so the address always has a "." separator; the
-            // order Width/Height/Depth/Margin/Token matches the longest route template.
-            var url = $"{NavigationManager.BaseUri}{Width}/{Height}/{Depth}/{Margin}/{Token}";
+            // Interpolates the decimals with the invariant culture, so the address always has a
+            // "." separator that the decimal route constraints read back; the order
+            // Width/Height/Depth/Margin/Token matches the longest route template.
+            var url = FormattableString.Invariant($"{NavigationManager.BaseUri}{Width}/{Height}/{Depth}/{Margin}/{Token}");
             // Not awaited: the setter returns before the script runs, and a script failure is not
             // observed here.
             jsRuntime.InvokeAsync<string>("changeUrl", url);

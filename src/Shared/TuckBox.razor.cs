@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using System;
+using System.Globalization;
 
 namespace BlazorTuckBoxGen.Shared
 {
@@ -25,6 +26,11 @@ namespace BlazorTuckBoxGen.Shared
 
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
+            // The numbers below are written with ToString(), so this render uses the invariant
+            // culture, giving SVG its "." separator in every culture; the caller's culture comes
+            // back at the end.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             System.Text.StringBuilder errorLog = new System.Text.StringBuilder();
 
             // Missing parameters fall back to these defaults in millimetres. The SVG size is given
@@ -1046,6 +1052,7 @@ builder.AddMarkupContent(651, "\r\n        ");
 builder.CloseElement();
 builder.AddMarkupContent(652, "\r\n    ");
 builder.CloseElement();
+CultureInfo.CurrentCulture = culture;
         }
     }
 }

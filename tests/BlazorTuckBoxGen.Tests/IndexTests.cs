@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Bunit;
 using Xunit;
@@ -29,14 +30,15 @@ namespace BlazorTuckBoxGen.Tests
         [Fact]
         public void EditingAnInputRedrawsAndChangesTheAddress()
         {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             var app = Open("/");
 
-            app.Find("input[name=inputWidth]").Change("40");
+            app.Find("input[name=inputWidth]").Change("40.5");
             app.Find("input[name=inputHeight]").Change("40");
             app.Find("input[name=inputDepth]").Change("20");
 
             Assert.Equal("Format: A5 Landscape", Format(app));
-            Assert.Equal("http://localhost/40/40/20/3/0", JSInterop.Invocations["changeUrl"].Last().Arguments[0]);
+            Assert.Equal("http://localhost/40.5/40/20/3/0", JSInterop.Invocations["changeUrl"].Last().Arguments[0]);
         }
 
         [Theory]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Bunit;
 using Xunit;
@@ -18,6 +19,14 @@ namespace BlazorTuckBoxGen.Tests
 
             Assert.Equal("Format: " + format, Format(app));
             Assert.Empty(Warnings(app));
+        }
+
+        [Fact]
+        public void NumbersKeepAPointUnderACommaCulture()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+
+            Assert.Equal("translate(31.5, 62.5)", Open("/").Find("g.grpAll").GetAttribute("transform"));
         }
 
         [Fact]
