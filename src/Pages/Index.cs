@@ -127,15 +127,13 @@ namespace BlazorTuckBoxGen.Pages
             builder.AddAttribute(53, "class", "svg-wrapper");
             builder.AddAttribute(54, "id", "div-svg-wrapper");
             builder.OpenComponent<TuckBox>(55);
-            // The casts give the child decimal? parameters, matching the nullable parameter types
-            // it is passed as.
-            builder.AddAttribute(56, "Width", (decimal?)Width.Value);
-            builder.AddAttribute(57, "Height", (decimal?)Height.Value);
-            builder.AddAttribute(58, "Depth", (decimal?)Depth.Value);
-            builder.AddAttribute(59, "Margin", (decimal?)Margin.Value);
+            builder.AddAttribute(56, "Width", Width.Value);
+            builder.AddAttribute(57, "Height", Height.Value);
+            builder.AddAttribute(58, "Depth", Depth.Value);
+            builder.AddAttribute(59, "Margin", Margin.Value);
             // A token of zero both hides the token box and is still passed as its depth.
             builder.AddAttribute(60, "AddTokenBox", (Token.Value > 0));
-            builder.AddAttribute(61, "TokenBoxDepth", (decimal?)Token.Value);
+            builder.AddAttribute(61, "TokenBoxDepth", Token.Value);
             builder.CloseComponent();
             builder.CloseElement();
 
