@@ -62,9 +62,6 @@ namespace BlazorTuckBoxGen.Shared
             // defaults it is max(12, 20) = 20.
             sideJoinSize = Math.Max(joinSize, sideJoinSize);
 
-            float joinSizeSmall = joinSize;
-            float sideJoinSizeSmall = sideJoinSize;
-
             // Horizontal stations from left to right: side panel, front panel, side panel, back
             // panel, glue flap. With defaults: 0, 40, 160, 200, 320, 357. x3 and x5 are set half a
             // join in from the front panel edges and mark where the top tuck flap starts to round
@@ -93,7 +90,7 @@ namespace BlazorTuckBoxGen.Shared
             float y1 = 0;
             float y2 = y1 + joinSize;
             float y3 = y2 + frameDepth;
-            float y4 = y3 + joinSizeSmall;
+            float y4 = y3 + joinSize;
 
             if (AddTokenBox)
             {
@@ -109,7 +106,7 @@ namespace BlazorTuckBoxGen.Shared
             // defaults it is 52 - 20 = 32.
             float y5 = y3 - sideJoinSize;
             float y6 = y3 + frameHeight;
-            float y7 = y6 + sideJoinSizeSmall;
+            float y7 = y6 + sideJoinSize;
             // The bottom flap of the back panel is shortened by the margin, like the glue flap. y9
             // keeps the full depth for the front bottom flap.
             float y8 = y6 + frameDepth - margin;
@@ -262,7 +259,7 @@ builder.AddContent(32, "                        ");
 builder.OpenElement(33, "tspan");
 builder.AddAttribute(34, "x", (W / 2).ToString());
 builder.AddAttribute(35, "dy", (errorsize).ToString());
-builder.AddContent(36, error.ToString());
+builder.AddContent(36, error);
 builder.CloseElement();
 builder.AddMarkupContent(37, "\r\n");
 }
