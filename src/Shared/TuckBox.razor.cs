@@ -120,20 +120,20 @@ namespace BlazorTuckBoxGen.Shared
             // defaults it is 172 without the token box and 172 + 68 = 240 with it.
             float yall = y9 - minalltx;
 
-            float h = Math.Max(x8 - x1, yall);
-            float hsmall = Math.Min(x8 - x1, yall);
+            float longSide = Math.Max(x8 - x1, yall);
+            float shortSide = Math.Min(x8 - x1, yall);
 
-            float f0w = 450;
-            float f0h = 320;
+            float sra3Width = 450;
+            float sra3Height = 320;
 
-            float f1w = 297;
-            float f1h = 210;
+            float a4Width = 297;
+            float a4Height = 210;
 
-            float f2w = 420;
-            float f2h = 297;
+            float a3Width = 420;
+            float a3Height = 297;
 
-            float f3w = 210;
-            float f3h = 148;
+            float a5Width = 210;
+            float a5Height = 148;
 
             // A margin at or above the depth would give the glue flap and the back bottom flap
             // zero or negative width.
@@ -147,39 +147,40 @@ namespace BlazorTuckBoxGen.Shared
                 errorLog.AppendLine("Margin should be small if using token compartment!");
             }
 
-            // h is the longer side of the template and hsmall the shorter side. The sheet is
-            // compared long side to long side, and orientation is decided separately below.
-            if (h > f0w || hsmall > f0h)
+            // longSide is the longer side of the template and shortSide the shorter side. The
+            // sheet is compared long side to long side, and orientation is decided separately
+            // below.
+            if (longSide > sra3Width || shortSide > sra3Height)
             {
                 errorLog.AppendLine("Does not fit on SRA3!");
             }
 
             string format = "SRA3";
-            float W = f0w;
-            float H = f0h;
+            float W = sra3Width;
+            float H = sra3Height;
 
             // The paper checks run from largest to smallest, and each one that passes overwrites
             // the previous choice, so the smallest sheet that fits wins. SRA3 stays selected even
             // when nothing fits. In that case the earlier check only adds a warning and drawing
-            // continues. With defaults, h = 357 and hsmall = 172 fit A3 (420 x 297) but not A4, so
-            // the result is A3.
-            if (h < f2w && hsmall < f2h)
+            // continues. With defaults, longSide = 357 and shortSide = 172 fit A3 (420 x 297) but
+            // not A4, so the result is A3.
+            if (longSide < a3Width && shortSide < a3Height)
             {
                 format = "A3";
-                W = f2w;
-                H = f2h;
+                W = a3Width;
+                H = a3Height;
             }
-            if (h < f1w && hsmall < f1h)
+            if (longSide < a4Width && shortSide < a4Height)
             {
                 format = "A4";
-                W = f1w;
-                H = f1h;
+                W = a4Width;
+                H = a4Height;
             }
-            if (h < f3w && hsmall < f3h)
+            if (longSide < a5Width && shortSide < a5Height)
             {
                 format = "A5";
-                W = f3w;
-                H = f3h;
+                W = a5Width;
+                H = a5Height;
             }
 
             // W and H are stored long side first. They are swapped for portrait only when the
