@@ -335,17 +335,17 @@ builder.CloseElement();
 builder.AddMarkupContent(93, "\r\n");
 // The thumb notch is centred on the back panel and is joinSize wide. With defaults it runs from
 // 200 + 60 - 6 = 254 to 266.
-float yarrow = x6 + (x7 - x6) / 2 - joinSize / 2;
+float notchStart = x6 + (x7 - x6) / 2 - joinSize / 2;
 builder.AddContent(94, "                    ");
 builder.OpenElement(95, "line");
 builder.AddAttribute(96, "class", "cutLine");
 builder.AddAttribute(97, "x1", (x6).ToString());
 builder.AddAttribute(98, "y1", (y3).ToString());
-builder.AddAttribute(99, "x2", (yarrow).ToString());
+builder.AddAttribute(99, "x2", (notchStart).ToString());
 builder.AddAttribute(100, "y2", (y3).ToString());
 builder.CloseElement();
 builder.AddMarkupContent(101, "\r\n");
-float yarrow1 = x6 + (x7 - x6) / 2 + joinSize / 2;
+float notchEnd = x6 + (x7 - x6) / 2 + joinSize / 2;
 // With a token box, the back panel's top edge becomes a tall flap running up to tx1, so the
 // right-hand cuts follow that flap instead of stopping at y3.
 if (AddTokenBox)
@@ -378,7 +378,7 @@ builder.CloseElement();
 builder.AddMarkupContent(123, "\r\n                        ");
 builder.OpenElement(124, "line");
 builder.AddAttribute(125, "class", "cutLine");
-builder.AddAttribute(126, "x1", (yarrow1).ToString());
+builder.AddAttribute(126, "x1", (notchEnd).ToString());
 builder.AddAttribute(127, "y1", (y3).ToString());
 builder.AddAttribute(128, "x2", (x7).ToString());
 builder.AddAttribute(129, "y2", (y3).ToString());
@@ -391,7 +391,7 @@ builder.AddMarkupContent(131, @"
                         ");
 builder.OpenElement(132, "line");
 builder.AddAttribute(133, "class", "cutLine");
-builder.AddAttribute(134, "x1", (yarrow1).ToString());
+builder.AddAttribute(134, "x1", (notchEnd).ToString());
 builder.AddAttribute(135, "y1", (y3).ToString());
 builder.AddAttribute(136, "x2", (x8).ToString());
 builder.AddAttribute(137, "y2", (y3).ToString());
@@ -552,8 +552,8 @@ builder.AddMarkupContent(253, @"
                     ");
 builder.OpenElement(254, "path");
 builder.AddAttribute(255, "class", "cutArc");
-// This half circle of diameter joinSize forms the thumb notch between yarrow and yarrow1.
-builder.AddAttribute(256, "d", "M " + yarrow.ToString() + " " + y3.ToString() + " a " + (joinSize / 2).ToString() + " " + (joinSize / 2).ToString() + " 0 0 " + (0).ToString() + " " + joinSize.ToString() + " 0");
+// This half circle of diameter joinSize forms the thumb notch between notchStart and notchEnd.
+builder.AddAttribute(256, "d", "M " + notchStart.ToString() + " " + y3.ToString() + " a " + (joinSize / 2).ToString() + " " + (joinSize / 2).ToString() + " 0 0 " + (0).ToString() + " " + joinSize.ToString() + " 0");
 builder.CloseElement();
 builder.AddMarkupContent(257, @"
 
