@@ -198,12 +198,12 @@ namespace BlazorTuckBoxGen.Shared
 
             // This centres the template horizontally on the sheet. With defaults it is (420 - 357)
             // / 2 = 31.5 mm.
-            float icx = (W - w) / 2;
+            float offsetX = (W - w) / 2;
             // Subtracting minalltx shifts the drawing down by the height of any token flaps,
             // because those flaps sit at negative y. With defaults and no token box this gives
             // (297 - 172) / 2 - 0 = 62.5; with the 10 mm token box it gives (297 - 240) / 2 + 68 =
             // 96.5.
-            float icy = (H - yall) / 2 - minalltx;
+            float offsetY = (H - yall) / 2 - minalltx;
 
             // Sequence numbers must stay fixed for each source position so the render-tree diff
             // can match elements. Both branches of each conditional therefore use their own
@@ -281,7 +281,7 @@ builder.CloseElement();
 builder.AddMarkupContent(48, "\r\n        ");
 builder.OpenElement(49, "g");
 builder.AddAttribute(50, "class", "grpAll");
-builder.AddAttribute(51, "transform", "translate(" + icx.ToString() + ", " + icy.ToString() + ")");
+builder.AddAttribute(51, "transform", "translate(" + offsetX.ToString() + ", " + offsetY.ToString() + ")");
 builder.AddMarkupContent(52, "\r\n\r\n            ");
 builder.OpenElement(53, "g");
 builder.AddAttribute(54, "class", "grpFrame");
@@ -677,7 +677,7 @@ builder.AddMarkupContent(343, "\r\n            ");
 builder.OpenElement(344, "g");
 builder.AddAttribute(345, "class", "grpCrop");
 builder.AddMarkupContent(346, "\r\n");
-// // // CROPMARKS
+// CROPMARKS
 float crw = joinSize / 3;
 float crm = joinSize / 3;
 builder.AddContent(347, "                ");
